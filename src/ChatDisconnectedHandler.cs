@@ -1,0 +1,4 @@
+/// <summary>
+/// Parameterless chat disconnect callback; no reason or error is passed.
+/// </summary>
+public delegate void ChatDisconnectedHandler();

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// One saved setting. Null Data means the key was not in PlayerPrefs.
+/// </summary>
+public class DataItem {
+    public DataItem(string name, string data) {
+        Name = name;
+        Data = data;
+    }
+
+    public string Name { get; set; }
+    public string Data { get; set; }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public enum ModificationGroup
+{
+	POWERADDER,
+	BLOCK,
+	INTAKE,
+	HEAD,
+	VALVETRAIN,
+	CAM,
+	HEADERS,
+	CHASSIS,
+	TIRES,
+	/// <summary>
+	/// NONE is 9, not 0, so default(ModificationGroup) is POWERADDER.
+	/// </summary>
+	NONE,
+	WHEELS,
+	HOOD,
+	SPOILER,
+	EXHAUST_APPEARANCE,
+	PAINT_GLOSS,
+	BEAD_LOCKS,
+	WHEEL_COLORS_FRONT,
+	WHEEL_COLORS_REAR,
+	REAR_WING,
+	FRONT_WING,
+	BODY,
+	PLUGS,
+	WHEELIE_BAR,
+	
+	TUNING_FUEL,
+	TUNING_BOOST,
+	TUNING_TIMING,
+	TUNING_CLUTCH
+}

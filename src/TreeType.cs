@@ -1,0 +1,9 @@
+/// <summary>
+/// FULL is zero, so an unset tree type reads as FULL.
+/// </summary>
+public enum TreeType
+{
+	FULL,
+	PRO,
+	INSTANT
+}
