@@ -3,6 +3,8 @@ using System.Collections;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
+using System.Text;
+using Newtonsoft.Json;
 
 /// <summary>
 /// Instance is set when Unity constructs the component, and the last one created wins.
@@ -18,12 +20,21 @@ public class PlayerCloud : MonoBehaviour {
         get { return _instance; }
     }
 
+    /// <summary>
+    /// The cloud's address, set in the inspector.
+    /// </summary>
+    public string cloudUrl;
+
     // Use this for initialization
     void Start() {
 
     }
 
     public void Save() {
+        CloudPost post = new CloudPost();
+        post.Data = ExtractPlayerPrefs();
+        WWW www = new WWW(cloudUrl, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(post)));
+        StartCoroutine(WaitForRequest(www, DisplayResult));
     }
 
     private void DisplayResult(string message) {

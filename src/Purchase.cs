@@ -35,7 +35,7 @@ public class Purchase {
 		}
 		// Then gold second
 		else if (GameState.Gold >= goldCost) {
-			return Item(cashCost, PaymentType.GOLD, true);
+			return Item(cashCost, PaymentType.GOLD, isVehicle);
 		}
 		return PurchaseStatus.INSUFFICIENT_FUNDS;
 	}

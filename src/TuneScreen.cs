@@ -205,7 +205,7 @@ public class TuneScreen : ScreenController {
 	public void BuyMechanicChassisTune()
 	{
 		PurchaseStatus result = Purchase.ItemForGold(Utility.CashCostToGoldCost(10000));
-		if(result == PurchaseStatus.SUCCESS)
+		if(result == PurchaseStatus.COMPLETE)
 		{
 			GameState.CurrentVehicle.boughtMechanicChassisTune = true;
 			GameState.CurrentVehicle.SetMechanicChassisTune(true);
@@ -222,7 +222,7 @@ public class TuneScreen : ScreenController {
     public void BuyMechanicFuelTune()
     {
         PurchaseStatus result = Purchase.ItemForGold(Utility.CashCostToGoldCost(50000));
-        if(result == PurchaseStatus.SUCCESS)
+        if(result == PurchaseStatus.COMPLETE)
         {
             GameState.CurrentVehicle.boughtMechanicFuelTune = true;
             GameState.CurrentVehicle.SetMechanicFuelTune(true);
@@ -482,7 +482,7 @@ public class TuneScreen : ScreenController {
 	public void BuyModification(Modification modification, GameObject block, GameObject block2 = null)
 	{
 		PurchaseStatus result = Purchase.Item(modification.cost);
-		if(result == PurchaseStatus.SUCCESS)
+		if(result == PurchaseStatus.COMPLETE)
 		{
 			if(GameState.CurrentVehicle != null)
 			{
@@ -707,7 +707,7 @@ public class TuneScreen : ScreenController {
     public void BuyTune() 
     {
         PurchaseStatus result = Purchase.Item(Utility.MemberDiscount(5000));
-        if (result == PurchaseStatus.SUCCESS)
+        if (result == PurchaseStatus.COMPLETE)
         {
             GameState.CurrentVehicle.tune = TuneTable.GetTune(GameState.CurrentVehicle.TotalPower);
             GameState.CurrentVehicle.Save();

@@ -1,0 +1,5 @@
+/// <summary>
+/// Carried by the game's delegates; holds nothing yet.
+/// </summary>
+public class Race {
+}
