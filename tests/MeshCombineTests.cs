@@ -1,0 +1,37 @@
+using UnityEngine;
+using Xunit;
+
+public class MeshCombineTests
+{
+    [Fact]
+    public void StartReplacesTheChildrenWithOneAtlasedMeshInTheParentsPlace()
+    {
+        GameObject parent = Scene.MeshParent();
+        Mesh shared = parent.transform.GetChild(1).GetComponent<MeshFilter>().sharedMesh;
+
+        Host.Frame();
+
+        Assert.True(parent == null);
+        GameObject combined = GameObject.Find("Combined Crates Diffuse (UnityEngine.Shader) Mesh Parent");
+        Assert.Equal(new Vector3(10, 0, 0), combined.transform.position);
+        Assert.Equal(1, combined.transform.childCount);
+        Transform child = combined.transform.GetChild(0);
+        Assert.Equal("Combined Crates Mesh", child.name);
+        Mesh mesh = child.GetComponent<MeshFilter>().sharedMesh;
+        Assert.Equal(8, mesh.vertices.Length);
+        Assert.Equal(new Vector3(3, 1, 0), mesh.vertices[6]);
+        Assert.Equal(12, mesh.triangles.Length);
+        Assert.Equal(6, mesh.triangles[8]);
+
+        Material material = child.GetComponent<Renderer>().sharedMaterial;
+        Assert.Equal(128, material.mainTexture.width);
+        Assert.Equal(64, material.mainTexture.height);
+        // Wood takes the atlas's left half and Metal its right half.
+        Assert.Equal(0.5f, mesh.uv[2].x);
+        Assert.Equal(1f, mesh.uv[2].y);
+        Assert.Equal(0.5f, mesh.uv[4].x);
+        Assert.Equal(1f, mesh.uv[6].x);
+        // The shared mesh asset keeps its own uvs.
+        Assert.Equal(1f, shared.uv[2].x);
+    }
+}
