@@ -1,3 +1,6 @@
+using System;
+using System.Reflection;
+using System.Runtime.Loader;
 using Xunit;
 
 public class VehicleTests
@@ -32,6 +35,21 @@ public class VehicleTests
         Assert.Equal(50, car.PartsWear.Tires.MaxRuns);
         Assert.Equal(5, car.PartsWear.PowerAdder.Runs);
         Assert.Equal(PowerAdderType.Blower, car.PartsWear.PowerAdderType);
+
+        // A fresh copy of the game and the engine, as a new process would load them, reads the
+        // same save from disk, though this process's prefs are emptied without a save.
+        UnityEngine.PlayerPrefs.DeleteAll();
+        AssemblyLoadContext process = new AssemblyLoadContext("new process", true);
+        process.LoadFromAssemblyPath(typeof(UnityEngine.PlayerPrefs).Assembly.Location);
+        Type vehicle = process.LoadFromAssemblyPath(typeof(Vehicle).Assembly.Location).GetType("Vehicle");
+        object loaded = vehicle.GetMethod("GetByResourceName").Invoke(null, new object[] { "ProMod01" });
+        vehicle.GetMethod("LoadUserData").Invoke(loaded, new object[] { "ProMod01" });
+        Assert.NotSame(typeof(Vehicle), vehicle);
+        Assert.True((bool)vehicle.GetField("mechanicChassisTuneOn").GetValue(loaded));
+        Assert.True((bool)vehicle.GetMethod("HasModificationInstalled").Invoke(loaded, new object[] { 14 }));
+        object tune = vehicle.GetField("tune").GetValue(loaded);
+        Assert.Equal(car.tune.rearRatio, (float)tune.GetType().GetField("rearRatio").GetValue(tune));
+        process.Unload();
     }
 
     [Fact]
