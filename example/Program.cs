@@ -24,6 +24,7 @@ public static class Program
         foreach (Transform part in car.transform.Find("Car")) Show(part.name, part.gameObject.activeSelf ? "shown" : "hidden");
         Show("zoomies", car.zoomies.activeSelf);
         Show("side exit", car.sideExit.activeSelf);
+        Show("wheelie bar", car.wheelieBars.activeSelf);
         Show("rear left wheel", car.leftRearHolder.GetComponent<Wheel>().model.name + " with " + car.leftRearHolder.GetComponent<Wheel>().model.transform.childCount + " bead lock, tyre " + car.leftRearHolder.transform.GetChild(0).GetComponent<Renderer>().sharedMaterials[1].name);
         Show("wrap", car.bodyRenderer.sharedMaterials[0].GetTexture("_WrapTex").name + " scaled " + car.bodyRenderer.sharedMaterials[0].GetTextureScale("_WrapTex"));
         Show("body colour", car.Color + ", reflection map " + car.bodyRenderer.sharedMaterials[1].GetTexture("_ReflectionMap").name);

@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         static readonly string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json");
         static readonly Dictionary<string, object> prefs = File.Exists(file)
-            ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(file))
+            ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(file), new JsonSerializerSettings { DateParseHandling = DateParseHandling.None })
             : new Dictionary<string, object>();
 
         public static bool HasKey(string key) { return prefs.ContainsKey(key); }
