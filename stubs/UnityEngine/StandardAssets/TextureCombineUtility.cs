@@ -37,8 +37,8 @@ public class TextureCombineUtility
             xs[i] = x;
             ys[i] = y;
             x += textures[i].width + padding;
-            rowHeight = Mathf.FloorToInt(Mathf.Max(rowHeight, textures[i].height));
-            width = Mathf.FloorToInt(Mathf.Max(width, x - padding));
+            rowHeight = System.Math.Max(rowHeight, textures[i].height);
+            width = System.Math.Max(width, x - padding);
         }
         int height = y + rowHeight;
 
