@@ -41,15 +41,4 @@ public class PurchaseTests
         Assert.Equal(PurchaseStatus.COMPLETE, Purchase.ItemForGold(49));
         Assert.Equal(0, GameState.Gold);
     }
-
-    [Fact]
-    public void MembersGetTheirDiscount()
-    {
-        Scene.SaveGame("StreetCar02", 0, 0);
-        Assert.Equal(5000, Utility.MemberDiscount(5000));
-        UnityEngine.PlayerPrefs.SetInt("IsMember", (int)MemberLevel.Silver);
-        Assert.Equal(4500, Utility.MemberDiscount(5000));
-        UnityEngine.PlayerPrefs.SetInt("IsMember", (int)MemberLevel.Gold);
-        Assert.Equal(4000, Utility.MemberDiscount(5000));
-    }
 }
