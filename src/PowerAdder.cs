@@ -127,8 +127,8 @@ public class PowerAdder {
     public float MaxPotential(float currentPower) {
         Debug.Log("CURRENT: " + currentPower);
         if (Type == PowerAdderType.Nitrous) {
-            // Adds MaxHorsepower as a flat amount, with no scaling by current power.
-            currentPower += MaxHorsepower;
+            // Adds AddedHorsepower as a flat amount, with no scaling by current power.
+            currentPower += AddedHorsepower;
         }
         else if (Type == PowerAdderType.Turbo) {
             // The Turbo divisor is 20, so a stage 1 Street turbo at 6 psi adds 30 percent.

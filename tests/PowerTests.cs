@@ -18,7 +18,7 @@ public class PowerTests
     [Fact]
     public void PowerAddersComeFromTheStageTableAndLiftPower()
     {
-        Assert.Equal(440f, PowerAdder.Get(PowerAdderType.Nitrous, VehicleClass.Street, 3).AddedHorsepower);
+        Assert.Equal(730f, PowerAdder.Get(PowerAdderType.Nitrous, VehicleClass.Street, 2).MaxPotential(400f));
         Assert.Null(PowerAdder.Get(PowerAdderType.Nitrous, VehicleClass.FunnyCar, 1));
         Assert.Null(PowerAdder.Get(PowerAdderType.Turbo, VehicleClass.Street, 6));
         Assert.Equal(1125f, PowerAdder.Get(PowerAdderType.Turbo, VehicleClass.Street, 5).MaxPotential(500f));
@@ -26,6 +26,7 @@ public class PowerTests
         Assert.Equal(500f + 500f * 53f / 24f, PowerAdder.Get(PowerAdderType.Blower, VehicleClass.TopFuel, 1).MaxPotential(500f), 3);
         Assert.Equal(500f, PowerAdder.Get(PowerAdderType.Centrifugal, VehicleClass.Street, 1).MaxPotential(500f));
 
+        Assert.Equal(530f, Vehicle.GetByResourceName("StreetCar01").TotalPower);
         Assert.Equal(345f * 1.3f, Vehicle.GetByResourceName("StreetCar03").TotalPower, 2);
         Assert.Null(Vehicle.GetByResourceName("StreetCar05").PowerAdder);
         Assert.Equal(375f, Vehicle.GetByResourceName("StreetCar05").TotalPower);

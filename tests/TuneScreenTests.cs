@@ -235,11 +235,12 @@ public class TuneScreenTests
     [Fact]
     public void BuyTuneSetsATuneForTheCarsPowerAndClearTuneNeedsTwoTaps()
     {
-        Open("StreetCar02", 6000, 0);
+        Open("StreetCar01", 6000, 0);
         PlayerPrefs.SetInt("IsMember", (int)MemberLevel.Gold);
 
         screen.BuyTune();
-        TuneTable bought = TuneTable.GetTune(GameState.CurrentVehicle.TotalPower);
+        // StreetCar01's 315 hp with stage 1 nitrous (215 hp).
+        TuneTable bought = TuneTable.GetTune(530f);
         Assert.Equal(2000, GameState.Cash);
         Assert.Equal(bought.rearRatio, screen.rearRatio.Value, 3);
         Assert.Equal(bought.rearRatio, SavedTune().rearRatio, 3);
