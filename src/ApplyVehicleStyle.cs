@@ -352,10 +352,10 @@ public class ApplyVehicleStyle : MonoBehaviour {
         if ((style.Hood == null) || (style.Hood == string.Empty)) {
             style.Hood = "Stock";
         }
-        // Non-stock hoods are always hidden, and on ProMod every hood is. The loop below re-shows
-        // only the one that matches style.Hood.
+        // Non-stock hoods are hidden, except the supercharger of a stock hood with a supercharger,
+        // and on ProMod every hood is. The loop below re-shows only the one that matches style.Hood.
         foreach(GameObject g in hoods){
-            if(!g.name.ToUpper().Contains ("STOCK")){
+            if(!g.name.ToUpper().Contains ("STOCK") && !(g.name.Contains("Supercharger") && style.Hood == "Stock" && style.HasSupercharger)){
                 g.SetActive(false);
             }
             if(this.parentVehicle.Class == VehicleClass.ProMod){
@@ -413,7 +413,7 @@ public class ApplyVehicleStyle : MonoBehaviour {
                     }
                 }
             }else{
-                if(g.name == "Hood_" + style.Hood){
+                if(g.name == "Hood_" + style.Hood && !(style.Hood == "Stock" && style.HasSupercharger)){
                     g.SetActive(true);
                 }
                 if(g.name == "Hood_Stock"){

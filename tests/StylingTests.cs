@@ -67,11 +67,13 @@ public class StylingTests
     }
 
     [Fact]
-    public void ProModShowsASuperchargedStockHoodAsTheSuperchargerAndEmptyWheelCodesFallBackByClass()
+    public void ASuperchargedStockHoodShowsOnlyTheSuperchargerAndEmptyWheelCodesFallBackByClass()
     {
         ApplyVehicleStyle street = Scene.Car("StreetCar02");
-        street.SetAccessories(new Style { Wheels = "" });
+        street.SetAccessories(new Style { Wheels = "", HasSupercharger = true });
         Assert.Equal("Stock", street.style.Hood);
+        Assert.True(Part(street, "Hood_Supercharger").activeSelf);
+        Assert.False(Part(street, "Hood_Stock").activeSelf);
         Assert.Equal("01Whl Drag FL(Clone)", street.leftFrontHolder.transform.GetChild(0).name);
 
         ApplyVehicleStyle proMod = Scene.Car("ProMod01");
