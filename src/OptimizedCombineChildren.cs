@@ -116,15 +116,6 @@ public class OptimizedCombineChildren : MonoBehaviour
                         }
 
                         keyValue.Value[m].mesh.uv2 = uvs;
-                        uvs = keyValue.Value[m].mesh.uv2;
-
-                        for (int k = 0; k < uvs.Length; k++)
-                        {
-                            uvs[k].x = texturePosition.position.x + uvs[k].x * texturePosition.position.width;
-                            uvs[k].y = texturePosition.position.y + uvs[k].y * texturePosition.position.height;
-                        }
-
-                        keyValue.Value[m].mesh.uv2 = uvs;
 
                         newInstances.Add(keyValue.Value[m]);
                     }

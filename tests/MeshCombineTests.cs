@@ -8,6 +8,7 @@ public class MeshCombineTests
     {
         GameObject parent = Scene.MeshParent();
         Mesh shared = parent.transform.GetChild(1).GetComponent<MeshFilter>().sharedMesh;
+        shared.uv2 = new[] { new Vector2(0.2f, 0.4f), new Vector2(0.6f, 0.4f), new Vector2(0.2f, 0.8f), new Vector2(0, 0) };
 
         Host.Frame();
 
@@ -31,6 +32,9 @@ public class MeshCombineTests
         Assert.Equal(1f, mesh.uv[2].y);
         Assert.Equal(0.5f, mesh.uv[4].x);
         Assert.Equal(1f, mesh.uv[6].x);
+        // uv2 is mapped into Metal's half once, like uv.
+        Assert.Equal(new Vector2(0.6f, 0.4f), mesh.uv2[4]);
+        Assert.Equal(new Vector2(0.8f, 0.4f), mesh.uv2[5]);
         // The shared mesh asset keeps its own uvs.
         Assert.Equal(1f, shared.uv[2].x);
     }
