@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's balances, current car and territories, read from the save.
+/// The player's balances and current car, read from the save, and territories set from HomeTerritory.
 /// </summary>
 public static class GameState {
     public static int Cash {

@@ -46,8 +46,8 @@ public class TuneTable {
     }
 
     /// <summary>
-    /// A ready tune for the power: more power takes a taller rear gear, softer tyres, a lower
-    /// launch, stiffer suspension and a higher wheelie bar. 300 hp and below gets the stock gears.
+    /// A ready tune for the power: more power takes a taller rear gear, softer tyres, a higher
+    /// launch, shift and rev limit, stiffer suspension and a higher wheelie bar. Gears 1 to 6 stay stock.
     /// </summary>
     public static TuneTable GetTune(float totalPower) {
         TuneTable t = new TuneTable();
