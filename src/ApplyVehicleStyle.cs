@@ -150,9 +150,9 @@ public class ApplyVehicleStyle : MonoBehaviour {
         rightFrontHolder = this.transform.Find("wheelFR").gameObject;
         leftRearHolder = this.transform.Find("wheelRL").gameObject;
         rightRearHolder = this.transform.Find("wheelRR").gameObject;
-        // Always two slots each. If any Find in the chain below fails, the exception is swallowed
-        // and every later slot stays null. A car without side exits therefore also gets no zoomie
-        // flames.
+        // Always two slots each. If any Find in a chain below fails, the exception is swallowed
+        // and the later slots of that group stay null. A car without side exits still gets its
+        // zoomie flames.
         zoomieFlames = new ParticleSystem[2];
         sideExitFlames = new ParticleSystem[2];
         try {
@@ -161,6 +161,9 @@ public class ApplyVehicleStyle : MonoBehaviour {
             sideExitFlames [0].GetComponent<ParticleSystemRenderer> ().material = new Material ((Material)Resources.Load ("FireParticleFlameSheetMaterialSideExit"));
             sideExitFlames [1] = this.transform.Find ("Exhausts").Find ("SideExit").Find ("SideExit").Find ("Flamethrower").Find ("FlamethrowerFire").GetComponent<ParticleSystem> ();
             sideExitFlames [1].GetComponent<ParticleSystemRenderer> ().material = new Material ((Material)Resources.Load ("FireParticleFlameSheetMaterialSideExit"));
+        } catch {
+        }
+        try {
             zoomieFlames [0] = this.transform.Find ("Exhausts").Find ("Zoomies").Find ("ZoomieDriver").Find ("Flamethrower").Find ("FlamethrowerFire").GetComponent<ParticleSystem> ();
             zoomieFlames [1] = this.transform.Find ("Exhausts").Find ("Zoomies").Find ("ZoomiePassenger").Find ("Flamethrower").Find ("FlamethrowerFire").GetComponent<ParticleSystem> ();
         } catch {
@@ -400,7 +403,7 @@ public class ApplyVehicleStyle : MonoBehaviour {
                     target.GetComponent<Renderer> ().materials [0].SetTexture ("_ReflectionMap", UIController.Instance.normalCubeMap);
                 }
                 if(target.transform.childCount > 0){
-                    target = g.transform.GetChild(0).gameObject;
+                    target = target.transform.GetChild(0).gameObject;
                     target.GetComponent<Renderer>().materials[0] = mainMaterial;
                     target.GetComponent<Renderer>().materials[0].SetColor("_BaseColor",mainMaterial.GetColor("_BaseColor"));
                     target.GetComponent<Renderer>().materials[0].SetFloat("_ReflectionStrength",reflection);
@@ -713,7 +716,7 @@ public class ApplyVehicleStyle : MonoBehaviour {
 
     private void DestroyBeadLock (GameObject wheel) {
         foreach (Transform child in wheel.transform) {
-            Destroy (child);
+            Destroy (child.gameObject);
         }
     }
 
@@ -761,7 +764,8 @@ public class ApplyVehicleStyle : MonoBehaviour {
             Material[] mats = new Material[bodyRenderer.materials.Length];
             bodyRenderer.materials.CopyTo(mats,0);
             // On this path the renderer's existing material in that slot is edited in place and
-            // then becomes mainMaterial.
+            // then becomes mainMaterial, so the copy made above is released.
+            Destroy (alternativeMaterial);
             alternativeMaterial = mats[materialIndex];
             alternativeMaterial.SetColor("_BaseColor",color);
             alternativeMaterial.SetFloat("_ReflectionStrength",reflection);

@@ -425,24 +425,24 @@ public class Names
             // territories.
             for (int i = 0; i < List.Count; i++)
             {
-                // The bounds are inclusive. Indices 0–160 give 161 entries to the home territory,
-                // 161–240 and 241–320 give 80 each, and 321–399 give the last 79, for 400 in all.
-                if (i <= 160)
+                // Indices 0–159 give 160 entries (territory ranks 1–40) to the home territory,
+                // 160–239 and 240–319 give 80 each, and 320–399 give the last 80, for 400 in all.
+                if (i < 160)
                 {
                     List[i].Territory = GameState.HomeTerritory;
                 }
-                else if (i <= 240)
+                else if (i < 240)
                 {
                     List[i].Territory = GameState.FirstOtherTerritory;
                 }
-                else if (i <= 320)
+                else if (i < 320)
                 {
                     List[i].Territory = GameState.SecondOtherTerritory;
                 }
                 else
                 {
-                    // Everything past index 320 lands here, including any entries added beyond the
-                    // current 400.
+                    // Everything from index 320 on lands here, including any entries added beyond
+                    // the current 400.
                     List[i].Territory = GameState.RivalTerritory;
                 }
             }

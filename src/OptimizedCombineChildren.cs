@@ -21,6 +21,7 @@ public class OptimizedCombineChildren : MonoBehaviour
         // Keyed by shader name, then by material; each shader group becomes one atlas material and
         // one set of combined meshes.
         Dictionary<string, Dictionary<Material, List<MeshCombineUtility.MeshInstance>>> combineInstances = new Dictionary<string, Dictionary<Material, List<MeshCombineUtility.MeshInstance>>>();
+        List<Mesh> meshCopies = new List<Mesh>();
 
         for (int i = 0; i < filters.Length; i++)
         {
@@ -44,6 +45,14 @@ public class OptimizedCombineChildren : MonoBehaviour
                     // Materials beyond the submesh count reuse the last submesh, e.g. 3 materials
                     // on 2 submeshes use indices 0, 1, 1.
                     instance.subMeshIndex = Math.Min(m, instance.mesh.subMeshCount - 1);
+
+                    // Each further material takes its own copy of the mesh, so every copy's UVs
+                    // are mapped into one atlas slot only.
+                    if (m > 0)
+                    {
+                        instance.mesh = (Mesh)Instantiate(filters[i].mesh);
+                        meshCopies.Add(instance.mesh);
+                    }
 
                     if (!combineInstances.ContainsKey(materials[m].shader.ToString()))
                     {
@@ -83,12 +92,12 @@ public class OptimizedCombineChildren : MonoBehaviour
 
                 foreach (KeyValuePair<Material, List<MeshCombineUtility.MeshInstance>> keyValue in combine.Value)
                 {
-                    // Falls back to the first atlas slot when no slot's first texture name matches
-                    // this material's main texture name.
+                    // Falls back to the first atlas slot when the material has no main texture or
+                    // no slot's first texture name matches its name.
                     TextureCombineUtility.TexturePosition texturePosition = texturePositions[0];
                     for (int n = 0; n < texturePositions.Length; n++)
                     {
-                        if (keyValue.Key.mainTexture.name == texturePositions[n].textures[0].name)
+                        if (keyValue.Key.mainTexture != null && keyValue.Key.mainTexture.name == texturePositions[n].textures[0].name)
                         {
                             texturePosition = texturePositions[n];
                             break;
@@ -152,6 +161,17 @@ public class OptimizedCombineChildren : MonoBehaviour
                     filter.mesh = combinedMeshes[m];
                 }
             }
+        }
+
+        // The combined meshes hold their own data, so the children's own meshes and their copies
+        // are released too.
+        for (int i = 0; i < filters.Length; i++)
+        {
+            Destroy(filters[i].mesh);
+        }
+        for (int i = 0; i < meshCopies.Count; i++)
+        {
+            Destroy(meshCopies[i]);
         }
 
         // Removes this object and all its children, the original meshes among them.

@@ -17,6 +17,7 @@ public class PowerAdder {
         AddedHorsepower = addedHorsepower;
         AddedPercentage = addedPercentage;
         MaxPercentage = maxPercentage;
+        MaxHorsepower = maxHorsepower;
         SpoolRPM = spoolRPM;
         VehicleClass = vehicleClass;
         MaxPSI = maxPSI;
@@ -62,7 +63,7 @@ public class PowerAdder {
         List.Add(new PowerAdder(PowerAdderType.Centrifugal, VehicleClass.Street, 5, 0f, 55f, 0f, 0f, 3000f, 25));
 
         //Pro Mod Powers
-        List.Add(new PowerAdder(PowerAdderType.Nitrous, VehicleClass.ProMod, 1, 1000f, 0f, 0f, 0f, 0f, 0));
+        List.Add(new PowerAdder(PowerAdderType.Nitrous, VehicleClass.ProMod, 1, 500f, 0f, 0f, 0f, 0f, 0));
         List.Add(new PowerAdder(PowerAdderType.Nitrous, VehicleClass.ProMod, 2, 700f, 0f, 0f, 0f, 0f, 0));
         List.Add(new PowerAdder(PowerAdderType.Nitrous, VehicleClass.ProMod, 3, 900f, 0f, 0f, 0f, 0f, 0));
         List.Add(new PowerAdder(PowerAdderType.Nitrous, VehicleClass.ProMod, 4, 1200f, 0f, 0f, 0f, 0f, 0));

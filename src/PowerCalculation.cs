@@ -378,12 +378,6 @@ public class PowerCalculation
         _finalPowerCurve = _forcedPowerCurve;
 
 
-        float maxP = MaxPowerCalculated;
-
-        _peakRPM = GetPeakRPM(maxP);
-
-        rpmIncrement = _peakRPM / 17;
-
         float partsWearDrive = vehicle.PartsWear.Drivetrain.DegradationLevel;
         for (int i = 0; i < _finalPowerCurve.Length; i++)
         {
@@ -402,6 +396,12 @@ public class PowerCalculation
             _finalPowerCurve[i] = _finalPowerCurve[i] * partsWearDrive;
         }
 
+        float maxP = MaxPowerCalculated;
+
+        _peakRPM = GetPeakRPM(maxP);
+
+        rpmIncrement = _peakRPM / 17;
+
         cachedPower = _finalPowerCurve[0];
     }
 
@@ -415,7 +415,7 @@ public class PowerCalculation
 
         float rpmRange = maxRPM - minRPM;
 
-        return Mathf.Clamp(minRPM + rpmRange * ((power - minPower) / maxPower), minRPM, maxRPM);
+        return Mathf.Clamp(minRPM + rpmRange * ((power - minPower) / (maxPower - minPower)), minRPM, maxRPM);
     }
 
     public float GetPeakRPM()
@@ -529,8 +529,10 @@ public class PowerCalculation
 
             percentage = currentValue + difference * (frpm / rpmIncrement);
         }
-
-        percentage = fuelRichness[index];
+        else
+        {
+            percentage = fuelRichness[index];
+        }
 
         cachedRichness = percentage;
         return percentage;

@@ -536,7 +536,7 @@ public class TuneScreen : ScreenController {
 
 	public void BuyLaunch()
 	{
-		BuyModification(launchModification, launchBlock, fuelBlock);
+		BuyModification(launchModification, launchBlock);
 	}
 
 	/// <summary>

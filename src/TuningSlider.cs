@@ -67,8 +67,8 @@ public class TuningSlider : MonoBehaviour {
 		if(useDisplayMinMax)
 		{
 			float localTotalPower = Value;
-			// With displayMin 0, displayMax 10 and Value 0.5, the label shows 5.
-			localTotalPower = (Mathf.Abs(displayMin - displayMax) * Value) + displayMin;
+			// With displayMin 0, displayMax 10 and the slider at 0.5, the label shows 5.
+			localTotalPower = (Mathf.Abs(displayMin - displayMax) * mySlider.value) + displayMin;
 
 			if(labelFormat == "0.000")
 			{
@@ -108,7 +108,7 @@ public class TuningSlider : MonoBehaviour {
 		if(useDisplayMinMax)
 		{
 			float localTotalPower = Value;
-			localTotalPower = (Mathf.Abs(displayMin - displayMax) * Value) + displayMin;
+			localTotalPower = (Mathf.Abs(displayMin - displayMax) * mySlider.value) + displayMin;
 
 			if(labelFormat == "0.000")
 			{

@@ -38,4 +38,28 @@ public class MeshCombineTests
         // The shared mesh asset keeps its own uvs.
         Assert.Equal(1f, shared.uv[2].x);
     }
+
+    [Fact]
+    public void EachMaterialOfAChildIsMappedIntoItsOwnSlotOnceAndOneWithoutATextureTakesTheFirst()
+    {
+        GameObject parent = Scene.MeshParent();
+        parent.name = "Painted Crates";
+        Renderer wood = parent.transform.GetChild(0).GetComponent<Renderer>();
+        Renderer metal = parent.transform.GetChild(1).GetComponent<Renderer>();
+        Mesh mesh = wood.GetComponent<MeshFilter>().sharedMesh;
+        mesh.subMeshCount = 2;
+        mesh.SetTriangles(new[] { 0, 1, 2 }, 0);
+        mesh.SetTriangles(new[] { 0, 2, 3 }, 1);
+        wood.sharedMaterials = new[] { wood.sharedMaterial, metal.sharedMaterial };
+        metal.sharedMaterial = new Material(Shader.Find("Diffuse")) { name = "Bare" };
+
+        Host.Frame();
+
+        Mesh combined = GameObject.Find("Combined Painted Crates Diffuse (UnityEngine.Shader) Mesh Parent").transform.GetChild(0).GetComponent<MeshFilter>().sharedMesh;
+        // The wood crate's first submesh in Wood's half, its second in Metal's half, and the bare
+        // crate in the first slot, Wood's.
+        Assert.Equal(new Vector2(0.5f, 1f), combined.uv[2]);
+        Assert.Equal(new Vector2(1f, 1f), combined.uv[6]);
+        Assert.Equal(new Vector2(0.5f, 1f), combined.uv[10]);
+    }
 }

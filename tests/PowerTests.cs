@@ -25,6 +25,7 @@ public class PowerTests
         Assert.Equal(500f + 500f * 30f / 27f, PowerAdder.Get(PowerAdderType.Blower, VehicleClass.ProMod, 1).MaxPotential(500f), 3);
         Assert.Equal(500f + 500f * 53f / 24f, PowerAdder.Get(PowerAdderType.Blower, VehicleClass.TopFuel, 1).MaxPotential(500f), 3);
         Assert.Equal(500f, PowerAdder.Get(PowerAdderType.Centrifugal, VehicleClass.Street, 1).MaxPotential(500f));
+        Assert.True(PowerAdder.Get(PowerAdderType.Nitrous, VehicleClass.ProMod, 1).MaxPotential(500f) < PowerAdder.Get(PowerAdderType.Nitrous, VehicleClass.ProMod, 2).MaxPotential(500f));
 
         Assert.Equal(530f, Vehicle.GetByResourceName("StreetCar01").TotalPower);
         Assert.Equal(345f * 1.3f, Vehicle.GetByResourceName("StreetCar03").TotalPower, 2);
@@ -40,7 +41,7 @@ public class PowerTests
         Assert.Equal(196f, flat.GetPower(7000f), 3);
         Assert.Equal(200f, flat.MaxPowerCalculated, 3);
         Assert.Equal(6200f, flat.GetPeakRPM());
-        Assert.Equal(7350f, flat.GetPeakRPM(900f));
+        Assert.Equal(8500f, flat.GetPeakRPM(1200f));
         Assert.Equal(8500f, flat.GetPeakRPM(5000f));
     }
 
@@ -82,7 +83,9 @@ public class PowerTests
     {
         Vehicle car = Current("StreetCar05");
         car.PartsWear.BlownEngine();
-        Assert.Equal(800f * .7f, Curve(car).FinalPowerCurve[16], 2);
+        PowerCalculation blown = Curve(car);
+        Assert.Equal(800f * .7f, blown.FinalPowerCurve[16], 2);
+        Assert.Equal(800f * .7f, blown.MaxPowerCalculated, 2);
         for (int i = 0; i < 100; i++) car.PartsWear.AddRun();
         Assert.Equal(800f * .7f * .9f * .8f, Curve(car).FinalPowerCurve[16], 2);
     }

@@ -44,10 +44,10 @@ public class RosterTests
     public void TheRosterIsSpreadOverTheFourTerritoriesAndEachRivalHasACatalogueCarPerClass()
     {
         List<Name> all = All();
-        Assert.Equal(161, all.FindAll(n => n.Territory == GameState.HomeTerritory).Count);
+        Assert.Equal(160, all.FindAll(n => n.Territory == GameState.HomeTerritory).Count);
         Assert.Equal(80, all.FindAll(n => n.Territory == GameState.FirstOtherTerritory).Count);
         Assert.Equal(80, all.FindAll(n => n.Territory == GameState.SecondOtherTerritory).Count);
-        Assert.Equal(79, all.FindAll(n => n.Territory == GameState.RivalTerritory).Count);
+        Assert.Equal(80, all.FindAll(n => n.Territory == GameState.RivalTerritory).Count);
 
         foreach (Name name in all)
         {

@@ -145,11 +145,11 @@ public class TuneScreenTests
 
         screen.BuyLaunch();
         Assert.False(Shown(screen.launchBlock));
-        Assert.False(Shown(screen.fuelBlock));
-        Assert.True(Shown(Controls(screen.fuelBlock)));
+        Assert.True(Shown(screen.fuelBlock));
         Assert.Equal(60000 - 7500 - 5000 - 4000, GameState.Cash);
 
         screen.BuyStage1Fuel();
+        Assert.False(Shown(screen.fuelBlock));
         Assert.Equal(3, System.Array.FindAll(screen.fuelControl.points, p => p.gameObject.activeSelf).Length);
         screen.BuyStage1Timing();
         Assert.False(Shown(screen.timingBlock));

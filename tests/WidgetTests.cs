@@ -32,7 +32,7 @@ public class WidgetTests
     [Fact]
     public void TuningSliderLabelsCanShowADisplayRangeThreeDecimalsAndAnAddition()
     {
-        TuningSlider slider = Scene.Slider(0f, 1f);
+        TuningSlider slider = Scene.Slider(2f, 6f);
         slider.useDisplayMinMax = true;
         slider.displayMin = 10f;
         slider.displayMax = 20f;
@@ -41,8 +41,11 @@ public class WidgetTests
         slider.numberOfSteps = 5;
         slider.mySlider.value = 0.3f;
         Host.Frame();
-        Assert.Equal(0.25f, slider.Value, 4);
+        Assert.Equal(3f, slider.Value, 4);
         Assert.Equal("12.500 psi", slider.valueLabel.text);
+        slider.mySlider.value = 1f;
+        slider.ValueChange();
+        Assert.Equal("20.000 psi", slider.valueLabel.text);
     }
 
     [Fact]

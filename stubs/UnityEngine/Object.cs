@@ -32,10 +32,10 @@ namespace UnityEngine
 
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        /// <summary>Deep copy of a GameObject's hierarchy and components, named with "(Clone)".</summary>
+        /// <summary>Copy of a mesh, or deep copy of a GameObject's hierarchy and components, named with "(Clone)".</summary>
         public static Object Instantiate(Object original)
         {
-            GameObject copy = ((GameObject)original).Copy();
+            Object copy = original is Mesh mesh ? (Object)mesh.Copy() : ((GameObject)original).Copy();
             copy.name = original.name + "(Clone)";
             return copy;
         }
