@@ -110,7 +110,6 @@ public class PowerCalculation
                 {
                     float psiForce = powerAdder.MaxPSI * powerModifiers[i];
                     powerModifiersPrior[i] = psiForce;
-                    float wasPowerForce = powerModifiers[i];
                     powerModifiers[i] = psiForce / maxPSI;
                 }
             }
@@ -121,7 +120,6 @@ public class PowerCalculation
                 for (int i = 0; i < powerModifiers.Length; i++)
                 {
                     float addedHorsepower = powerAdder.AddedHorsepower * powerModifiers[i];
-                    float wasPowerForce = powerModifiers[i];
                     powerModifiers[i] = addedHorsepower;
                 }
             }
@@ -187,7 +185,7 @@ public class PowerCalculation
 
                 if (powerAdder.Type == PowerAdderType.Nitrous && rpm < 3500)
                 {
-                    forcedPower = Mathf.Max(forcedPower * (rpm / 3500), forcedPower / 4); ;
+                    forcedPower = Mathf.Max(forcedPower * (rpm / 3500), forcedPower / 4);
                 }
 
                 if (modifiersByPercentage)
@@ -227,8 +225,6 @@ public class PowerCalculation
 
             float rangeRPM = (maxRPM - 1000) / (timingTuningValues.Length - 1);
 
-            float absOptTiming = Mathf.Abs(optimalTiming) + 1;
-
             for (int i = 0; i < _forcedPowerCurve.Length; i++)
             {
                 float lowerRPM = 0;
@@ -263,10 +259,9 @@ public class PowerCalculation
                 }
 
                 float tV = lowerRPMValue + (upperRPMValue - lowerRPMValue) * Mathf.InverseLerp(lowerRPM, upperRPM, rpm);
-                float preTuneValue = Mathf.Abs(-2) * tV - 1;
+                float preTuneValue = 2 * tV - 1;
 
                 float maxTimingTune = maxTimingTuneReward;
-                float minTimingTune = minTimingTunePenalty;
 
                 float timeTuneAmount = Mathf.Clamp(1 - Mathf.Abs((preTuneValue - optimalTiming) / optimalTiming), -1, 1) * maxTimingTune;
 
@@ -333,8 +328,7 @@ public class PowerCalculation
 
                 //Determine perfect fuel at RPM.
 
-                float forcedPowerMod = 0;
-                forcedPowerMod = Utility.Round(_forcedPowerCurve[i] * .0001f, 1);
+                float forcedPowerMod = Utility.Round(_forcedPowerCurve[i] * .0001f, 1);
 
                 float perfectFuelRPM = Mathf.Clamp(optimalFuel + forcedPowerMod, -1, 1);
 
@@ -345,13 +339,10 @@ public class PowerCalculation
 
                 _perfectFuelCurve[i] = perfectFuelRPM;
 
-                float absPerfFuel = Mathf.Abs(perfectFuelRPM) + 1;
-
                 float tV = lowerRPMValue + (upperRPMValue - lowerRPMValue) * Mathf.InverseLerp(lowerRPM, upperRPM, rpm);
-                float preTuneValue = Mathf.Abs(-2) * tV - 1;
+                float preTuneValue = 2 * tV - 1;
 
                 float maxFuelTune = maxFuelTuneReward;
-                float minFuelTune = minFuelTunePenalty;
 
                 float timeTuneAmount = Mathf.Clamp(1 - Mathf.Abs((preTuneValue - perfectFuelRPM) / perfectFuelRPM), -1, 1) * maxFuelTune;
 
@@ -378,22 +369,22 @@ public class PowerCalculation
         _finalPowerCurve = _forcedPowerCurve;
 
 
-        float partsWearDrive = vehicle.PartsWear.Drivetrain.DegradationLevel;
+        float wearLevel = vehicle.PartsWear.Drivetrain.DegradationLevel;
         for (int i = 0; i < _finalPowerCurve.Length; i++)
         {
-            _finalPowerCurve[i] = _finalPowerCurve[i] * partsWearDrive;
+            _finalPowerCurve[i] = _finalPowerCurve[i] * wearLevel;
         }
 
-        partsWearDrive = vehicle.PartsWear.Plugs.DegradationLevel;
+        wearLevel = vehicle.PartsWear.Plugs.DegradationLevel;
         for (int i = 0; i < _finalPowerCurve.Length; i++)
         {
-            _finalPowerCurve[i] = _finalPowerCurve[i] * partsWearDrive;
+            _finalPowerCurve[i] = _finalPowerCurve[i] * wearLevel;
         }
         
-        partsWearDrive = vehicle.PartsWear.Engine.Condition;
+        wearLevel = vehicle.PartsWear.Engine.Condition;
         for (int i = 0; i < _finalPowerCurve.Length; i++)
         {
-            _finalPowerCurve[i] = _finalPowerCurve[i] * partsWearDrive;
+            _finalPowerCurve[i] = _finalPowerCurve[i] * wearLevel;
         }
 
         float maxP = MaxPowerCalculated;
@@ -465,24 +456,19 @@ public class PowerCalculation
 
     public float TuningPrecision(float minValue, float maxValue, float currentValue, float perfect) {
 
-        float amount = 0;
-        float leftOverPercentage = 0;
+        float tuneRange = Mathf.Abs(perfect) + maxValue;
 
-        float absOptTiming = Mathf.Abs(perfect) + maxValue;
+        float preTuneValue = 1 - Mathf.Abs(perfect - currentValue) / tuneRange;
 
-        float preTuneValue = 1 - Mathf.Abs(perfect - currentValue) / absOptTiming;
-        amount = preTuneValue;
+        float sensitivityIndex = (_tuningSensitivity.Length - 1) * preTuneValue;
 
-        float unknownValue = (_tuningSensitivity.Length - 1) * preTuneValue;
+        float fraction = sensitivityIndex - Mathf.Floor(sensitivityIndex);
 
-        float floatingRemainderTester = unknownValue - Mathf.Floor(unknownValue);
+        int floor = Mathf.Clamp((int) Mathf.Floor(sensitivityIndex), 0, _tuningSensitivity.Length - 1);
+        int ceiling = Mathf.Clamp((int) Mathf.Ceil(sensitivityIndex), 0, _tuningSensitivity.Length - 1);
 
-        int floor = Mathf.Clamp((int) Mathf.Floor(unknownValue), 0, _tuningSensitivity.Length - 1);
-        int ceiling = Mathf.Clamp((int) Mathf.Ceil(unknownValue), 0, _tuningSensitivity.Length - 1);
-
-        leftOverPercentage = _tuningSensitivity[floor];
-        amount = leftOverPercentage + (_tuningSensitivity[ceiling] - leftOverPercentage) * floatingRemainderTester;
-        return amount;
+        float lowerSensitivity = _tuningSensitivity[floor];
+        return lowerSensitivity + (_tuningSensitivity[ceiling] - lowerSensitivity) * fraction;
     }
 
     public float[] FinalPowerCurve
