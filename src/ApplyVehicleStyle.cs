@@ -222,8 +222,6 @@ public class ApplyVehicleStyle : MonoBehaviour {
                 g.SetActive(true);
             }
         }
-        foreach(GameObject g in spoilers){
-        }
         if (style.Wheels != null) {
             SetupWheels ();
         }
@@ -280,7 +278,6 @@ public class ApplyVehicleStyle : MonoBehaviour {
         // Empty or null wrap data leaves the current wrap untouched, not cleared.
         if ((wrapControl != null) && style.wrapData != null && style.wrapData.Length > 0) {
             wrapControl.Deserialize(style.wrapData);
-        } else if (wrapControl == null) {
         }
 
         SetHoodColor();
@@ -516,19 +513,15 @@ public class ApplyVehicleStyle : MonoBehaviour {
         }
         // Codes above 7 use the wide wheel scales and bead-lock placement: "08" is wide, "07" is
         // not. A code that is not a number makes int.Parse throw.
-        bool fatty = (int.Parse (data) > 7) ? true : false;
+        bool fatty = int.Parse (data) > 7;
         // Position and rotation of the current model are taken before it is destroyed, so the new
-        // wheel sits where the old one did. Scale is not reused; it comes from the table below.
-        Vector3 lFHScale = this.leftFrontHolder.transform.GetChild(0).localScale;
+        // wheel sits where the old one did. Scale comes from the table below.
         Vector3 lFHPosition = this.leftFrontHolder.transform.GetChild(0).localPosition;
         Quaternion lFHRotation = this.leftFrontHolder.transform.GetChild(0).localRotation;
-        Vector3 rFHScale = this.rightFrontHolder.transform.GetChild(0).localScale;
         Vector3 rFHPosition = this.rightFrontHolder.transform.GetChild(0).localPosition;
         Quaternion rFHRotation = this.rightFrontHolder.transform.GetChild(0).localRotation;
-        Vector3 lRHScale = this.leftRearHolder.transform.GetChild(0).localScale;
         Vector3 lRHPosition = this.leftRearHolder.transform.GetChild(0).localPosition;
         Quaternion lRHRotation = this.leftRearHolder.transform.GetChild(0).localRotation;
-        Vector3 rRHScale = this.rightRearHolder.transform.GetChild(0).localScale;
         Vector3 rRHPosition = this.rightRearHolder.transform.GetChild(0).localPosition;
         Quaternion rRHRotation = this.rightRearHolder.transform.GetChild(0).localRotation;
         // Destroy is deferred to the end of the frame. A second call in the same frame would read
@@ -618,8 +611,6 @@ public class ApplyVehicleStyle : MonoBehaviour {
             MakeWheelSlick(leftRearWheel);	
             MakeWheelSlick(rightRearWheel);
         }
-        else{
-        }
         // Black is applied before colouring, so colored fronts or rears get their reflection tint
         // on top of the dark base.
         if (this.isBlackWheels) {
@@ -627,7 +618,6 @@ public class ApplyVehicleStyle : MonoBehaviour {
             this.MakeWheelBlack (rightFrontWheel);
             this.MakeWheelBlack (leftRearWheel);
             this.MakeWheelBlack (rightRearWheel);
-        }else{
         }
         if(style.hasColoredFronts){
             MakeWheelColored(leftFrontWheel, style.frontWheelColor);	
@@ -644,7 +634,6 @@ public class ApplyVehicleStyle : MonoBehaviour {
             this.rightFrontHolder.GetComponent<Wheel>().model = rightFrontWheel;
             this.leftRearHolder.GetComponent<Wheel>().model = leftRearWheel;
             this.rightRearHolder.GetComponent<Wheel>().model = rightRearWheel;
-        }else{
         }
     }
 
@@ -689,8 +678,7 @@ public class ApplyVehicleStyle : MonoBehaviour {
     private void MakeWheelSlick (GameObject wheel) {
         Material[] mats = new Material[wheel.GetComponent<Renderer> ().materials.Length];
         wheel.GetComponent<Renderer> ().materials.CopyTo (mats, 0);
-        Material tempMaterial = (Material)Resources.Load("DragWheel_Striped") as Material;
-        mats[1] = tempMaterial;
+        mats[1] = Resources.Load("DragWheel_Striped") as Material;
         wheel.GetComponent<Renderer>().materials= mats;
     }
 
@@ -799,11 +787,6 @@ public class ApplyVehicleStyle : MonoBehaviour {
                 wrapControl.rend.material.SetFloat ("_ReflectionStrength",0 );
             }else{
                 wrapControl.rend.material.SetFloat ("_ReflectionStrength",0.2f );
-            }
-        }
-        if (this.useAlternativeMaterial) {
-            Transform bodyObject = this.transform.Find("body");
-            if (bodyObject != null) {
             }
         }
         if (this.useAlternativeMaterial && this.bodyRenderer != null) {
