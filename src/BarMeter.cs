@@ -37,7 +37,7 @@ public class BarMeter : MonoBehaviour
 			else foreground.color = Color.green;
 		}
 		// Width Approach
-		foreground.width = (int)(foregroundStartWidth * Mathf.InverseLerp (minValue, maxValue, value));
+		foreground.width = (int)(foregroundStartWidth * barPercent);
 		
 	}
 	

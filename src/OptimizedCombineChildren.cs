@@ -16,7 +16,7 @@ public class OptimizedCombineChildren : MonoBehaviour
     {
         MeshFilter[] filters = GetComponentsInChildren<MeshFilter>();
 
-        Matrix4x4 myTransform = transform.worldToLocalMatrix;
+        Matrix4x4 worldToLocal = transform.worldToLocalMatrix;
 
         // Keyed by shader name, then by material; each shader group becomes one atlas material and
         // one set of combined meshes.
@@ -26,9 +26,7 @@ public class OptimizedCombineChildren : MonoBehaviour
         for (int i = 0; i < filters.Length; i++)
         {
             Renderer curRenderer = filters[i].GetComponent<Renderer>();
-            MeshCombineUtility.MeshInstance instance;
-
-            instance = new MeshCombineUtility.MeshInstance();
+            MeshCombineUtility.MeshInstance instance = new MeshCombineUtility.MeshInstance();
             // MeshFilter.mesh gives this filter its own mesh instance, so the UV edits below do
             // not change the shared mesh asset.
             instance.mesh = filters[i].mesh;
@@ -37,7 +35,7 @@ public class OptimizedCombineChildren : MonoBehaviour
             {
                 // Vertices are expressed in this object's local space; the combined parent later
                 // takes this object's position and rotation.
-                instance.transform = myTransform * filters[i].transform.localToWorldMatrix;
+                instance.transform = worldToLocal * filters[i].transform.localToWorldMatrix;
 
                 Material[] materials = curRenderer.sharedMaterials;
                 for (int m = 0; m < materials.Length; m++)
@@ -130,7 +128,6 @@ public class OptimizedCombineChildren : MonoBehaviour
                     }
                 }
 
-                Material material = combinedMaterial;
                 // Combine returns an array, and each mesh it returns gets its own child object.
                 Mesh[] combinedMeshes = MeshCombineUtility.Combine(newInstances.ToArray());
 
@@ -156,7 +153,7 @@ public class OptimizedCombineChildren : MonoBehaviour
                     MeshFilter filter = combinedMesh.AddComponent<MeshFilter>();
 
                     combinedMesh.AddComponent<MeshRenderer>();
-                    combinedMesh.GetComponent<Renderer>().sharedMaterial = material;
+                    combinedMesh.GetComponent<Renderer>().sharedMaterial = combinedMaterial;
 
                     filter.mesh = combinedMeshes[m];
                 }

@@ -48,8 +48,7 @@ public class TuningSlider : MonoBehaviour {
 		{
 			// Inverse of the getter; setting 3.255 gives 0.5. This divides by range, so minRatio
 			// must differ from maxRatio.
-			float val = (value - minRatio) / range;
-			mySlider.value = val;
+			mySlider.value = (value - minRatio) / range;
 		}
 	}
 
@@ -66,17 +65,16 @@ public class TuningSlider : MonoBehaviour {
 
 		if(useDisplayMinMax)
 		{
-			float localTotalPower = Value;
 			// With displayMin 0, displayMax 10 and the slider at 0.5, the label shows 5.
-			localTotalPower = (Mathf.Abs(displayMin - displayMax) * mySlider.value) + displayMin;
+			float displayValue = (Mathf.Abs(displayMin - displayMax) * mySlider.value) + displayMin;
 
 			if(labelFormat == "0.000")
 			{
-				valueLabel.text = (Utility.Round(localTotalPower, 3)).ToString(labelFormat);
+				valueLabel.text = (Utility.Round(displayValue, 3)).ToString(labelFormat);
 			}
 			else
 			{
-				valueLabel.text = (Utility.Round(localTotalPower, 2)).ToString(labelFormat);
+				valueLabel.text = (Utility.Round(displayValue, 2)).ToString(labelFormat);
 			}
 		}
 		else
@@ -107,16 +105,15 @@ public class TuningSlider : MonoBehaviour {
 	{
 		if(useDisplayMinMax)
 		{
-			float localTotalPower = Value;
-			localTotalPower = (Mathf.Abs(displayMin - displayMax) * mySlider.value) + displayMin;
+			float displayValue = (Mathf.Abs(displayMin - displayMax) * mySlider.value) + displayMin;
 
 			if(labelFormat == "0.000")
 			{
-				valueLabel.text = (Utility.Round(localTotalPower, 3)).ToString(labelFormat);
+				valueLabel.text = (Utility.Round(displayValue, 3)).ToString(labelFormat);
 			}
 			else
 			{
-				valueLabel.text = (Utility.Round(localTotalPower, 2)).ToString(labelFormat);
+				valueLabel.text = (Utility.Round(displayValue, 2)).ToString(labelFormat);
 			}
 		}
 		else
