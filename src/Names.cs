@@ -489,21 +489,21 @@ public class Names
 	/// </summary>
 	public static Name RandomName(List<Name> usedNames)
 	{
-        Name r = null;
+        Name result = null;
         // Each pass draws from all 400 entries, used or not, so a call fails with chance
         // (used/400)^1000. With 399 of 400 in use that is about 0.08, so roughly one call in
         // twelve returns null while a free entry still exists. With all 400 in use, every call
         // returns null after 1000 draws. Callers must handle a null result.
-        for (int i = 0; r == null && i < 1000; i++)
+        for (int i = 0; result == null && i < 1000; i++)
         {
-            Name rr = List[Random.Range(0, List.Count)];
+            Name candidate = List[Random.Range(0, List.Count)];
             // Contains scans usedNames from the start each time. A run that fails all 1000 draws
             // costs up to 1000 × usedNames.Count comparisons.
-            if (!usedNames.Contains(rr))
+            if (!usedNames.Contains(candidate))
             {
-                r = rr;
+                result = candidate;
             }
         }
-        return r;
+        return result;
 	}
 }

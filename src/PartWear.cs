@@ -44,8 +44,8 @@ public class PartWear {
     public float Condition {
         get {
             if (_conditionBasedOnRuns) {
-                float conditionFloat = (Runs) / (float) MaxRuns;
-                return WearCurve[Mathf.Clamp(Mathf.FloorToInt(WearCurve.Length * Mathf.Abs(conditionFloat)), 0, WearCurve.Length - 1)]; 
+                float runFraction = Runs / (float) MaxRuns;
+                return WearCurve[Mathf.Clamp(Mathf.FloorToInt(WearCurve.Length * Mathf.Abs(runFraction)), 0, WearCurve.Length - 1)]; 
             }
             return _condition;
         }

@@ -129,9 +129,7 @@ public class PartsDegredation  {
         float percentage = Mathf.InverseLerp(partWear.WearCurve[partWear.WearCurve.Length - 1], partWear.WearCurve[0],
             Mathf.Abs(1f - current) + partWear.WearCurve[partWear.WearCurve.Length - 1]);
 
-        int result = (int)Utility.Round((percentage * maximumCost), 0);
-
-        return result;
+        return (int)Utility.Round(percentage * maximumCost, 0);
     }
 
     /// <summary>

@@ -34,7 +34,7 @@ public class PlayerProgress {
             // and "2". Both strings must be present in the saved JSON, because Split on null
             // throws.
             string[] licenses = _instance.LicensesString.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
-            string[] territiories = _instance.TerritoriesString.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] territories = _instance.TerritoriesString.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
 
             foreach (var license in licenses) {
                 if (license != null && license != string.Empty) {
@@ -44,7 +44,7 @@ public class PlayerProgress {
                 }
             }
 
-            foreach (var territory in territiories) {
+            foreach (var territory in territories) {
                 if (territory != null && territory != string.Empty) {
                     UnlockedTerritories.Add((Territory)(int.Parse(territory)));
                 }

@@ -9,7 +9,7 @@ public class PowerAdder {
     /// <summary>
     /// Filled once by the static constructor and searched by Get.
     /// </summary>
-    public static System.Collections.Generic.List<PowerAdder> List;
+    public static List<PowerAdder> List;
 
     public PowerAdder(PowerAdderType type, VehicleClass vehicleClass, int stage, float addedHorsepower, float addedPercentage, float maxPercentage, float maxHorsepower, float spoolRPM, float maxPSI) {
         Type = type;
@@ -36,7 +36,7 @@ public class PowerAdder {
     /// set SpoolRPM. FunnyCar and TopFuel have only Blower rows, with the same values.
     /// </summary>
     static PowerAdder() {
-        List = new System.Collections.Generic.List<PowerAdder>();
+        List = new List<PowerAdder>();
         //Street Powers
         List.Add(new PowerAdder(PowerAdderType.Nitrous, VehicleClass.Street, 1, 215f, 0f, 0f, 0f, 0f, 0));
         List.Add(new PowerAdder(PowerAdderType.Nitrous, VehicleClass.Street, 2, 330f, 0f, 0f, 0f, 0f, 0));
